@@ -12,13 +12,13 @@ using System;
 /// </summary>
 public class GameControllerLevelFive : MonoBehaviour
 {
-	public ScriptsL5 scripts;
-	public ItemsL5 items;
-	public CombosL5 combos;
-	public GamesL5 games;
-	public MenusL5 menus;
-	public HintL5 hints;
-	public BingoL5 bingos;
+	public ScriptsL8 scripts;
+	public ItemsL8 items;
+	public CombosL8 combos;
+	public GamesL8 games;
+	public MenusL8 menus;
+	public HintL8 hints;
+	public BingoL8 bingos;
 	public MenuManager menuManager;
 	private int playTime;
 	private int minutes;
@@ -494,8 +494,8 @@ public class GameControllerLevelFive : MonoBehaviour
 	
 	public void EnableCollider() {	
 		if(hiddenObjectsDictionary.Count > 0) {
-			// Case labels must match the dictionary keys exactly, including the double space in
-			// "Baseball  Glove". An unmatched key is still removed but no collider is enabled.
+			// Case labels must match the dictionary keys exactly. An unmatched key is still removed
+			// but no collider is enabled.
 			// GameObject.Find only finds active objects.
 			switch(hiddenObjectsDictionary.First().Key) {
 				case "Angel Statue":GameObject.Find("Object_1").collider2D.enabled = true;
@@ -532,7 +532,7 @@ public class GameControllerLevelFive : MonoBehaviour
 									break;	
 				case "Binoculars":GameObject.Find("Object_17").collider2D.enabled = true;
 									break;
-				case "Baseball  Glove":GameObject.Find("Object_18").collider2D.enabled = true;
+				case "Baseball Glove":GameObject.Find("Object_18").collider2D.enabled = true;
 									break;
 				case "Sunglasses":GameObject.Find("Object_19").collider2D.enabled = true;
 									break;	

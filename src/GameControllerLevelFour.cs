@@ -13,13 +13,13 @@ using UnityEngine.UI;
 public class GameControllerLevelFour : MonoBehaviour
 {
 	//Arhivare referinte pentru/prin GameController
-	public ScriptsL4 scripts;
-	public ItemsL4 items;
-	public CombosL4 combos;
-	public GamesL4 games;
-	public MenusL4 menus;
-	public HintL4 hints;
-	public BingoL4 bingos;
+	public ScriptsL8 scripts;
+	public ItemsL8 items;
+	public CombosL8 combos;
+	public GamesL8 games;
+	public MenusL8 menus;
+	public HintL8 hints;
+	public BingoL8 bingos;
 	public MenuManager menuManager;
 
 	private int playTime;
@@ -83,7 +83,7 @@ public class GameControllerLevelFour : MonoBehaviour
 	
 		timeInt = 30;
 		
-		hints.hintDisableTime = 5f;
+		hints.hintDisableTime = 1.5f;
 		hints.hintInactivityTime = 10f;
 		
 		hints.lostCoinsState = Animator.StringToHash("Base Layer.LoseCoins");
@@ -312,7 +312,7 @@ public class GameControllerLevelFour : MonoBehaviour
 
 	void DisableHintAfterSeconds ()
 	{
-		// A shown hint stays for hintDisableTime seconds, 5 after a normal reset. Then every
+		// A shown hint stays for hintDisableTime seconds, 1.5 after a reset. Then every
 		// "Hint" object is hidden and both timers are restored.
 		if (hints.hintOn) {
 			hints.hintDisableTime -= Time.deltaTime;
@@ -323,7 +323,7 @@ public class GameControllerLevelFour : MonoBehaviour
 					hintObj.SetActive (false);
 				}
 				hints.hintInactivityTime = 10f;
-				hints.hintDisableTime = 5f;
+				hints.hintDisableTime = 1.5f;
 				CheckCoinsForHint ();
 			}
 		}
@@ -892,6 +892,7 @@ public class GameControllerLevelFour : MonoBehaviour
 				PlayerPrefs.SetInt ("coins", GeneralSettings.coins);
 				PlayerPrefs.Save();			
 			
+				hints.lostCoinsAnimator.Play (hints.lostCoinsState, -1, 0f);
 				CheckCoinsForHint ();
 				HintTheObject ();
 			}
@@ -934,8 +935,7 @@ public class GameControllerLevelFour : MonoBehaviour
 	{
 		hints.hintOn = false;
 		
-		// After this reset, the next hint hides after 1.5 seconds, not 5, unless
-		// DisableHintAfterSeconds resets the timer first.
+		// After this reset, the next hint hides after 1.5 seconds.
 		hints.hintDisableTime = 1.5f;
 		hints.hintInactivityTime = 10f;
 		

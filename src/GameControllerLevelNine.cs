@@ -7,13 +7,13 @@ using UnityEngine.UI;
 
 public class GameControllerLevelNine : MonoBehaviour
 {
-    public ScriptsL9 scripts;
-    public ItemsL9 items;
-    public CombosL9 combos;
-    public GamesL9 games;
-    public MenusL9 menus;
-    public HintL9 hints;
-    public BingoL9 bingos;
+    public ScriptsL8 scripts;
+    public ItemsL8 items;
+    public CombosL8 combos;
+    public GamesL8 games;
+    public MenusL8 menus;
+    public HintL8 hints;
+    public BingoL8 bingos;
     public Text timeText;   
     private int playTime = 0, minutes, seconds;
     private GameObject item1, item2, item3, item4;
@@ -48,6 +48,7 @@ public class GameControllerLevelNine : MonoBehaviour
     void Awake()
     {
         PlayerPrefs.SetInt("world2Level", GeneralSettings.world2CurrentLevel);
+        PlayerPrefs.SetInt("world", GeneralSettings.currentWorld);
         PlayerPrefs.Save();
         print("game in level " + GeneralSettings.world2CurrentLevel
             + ": " + GeneralSettings.world2GameNumberInLevel[GeneralSettings.world2CurrentLevel]);

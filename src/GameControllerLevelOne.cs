@@ -67,13 +67,13 @@ public class MenusL7
 
 public class GameControllerLevelOne : MonoBehaviour 
 {
-	public Scripts scripts;
-	public Items items;
-	public Combos combos;
-	public Games games;
-	public Menus menus;
-	public Hint hints;
-	public Bingo bingos;
+	public ScriptsL8 scripts;
+	public ItemsL8 items;
+	public CombosL8 combos;
+	public GamesL8 games;
+	public MenusL8 menus;
+	public HintL8 hints;
+	public BingoL8 bingos;
 	public MenuManager menuManager;
 	private int      playTime,
 					 minutes,

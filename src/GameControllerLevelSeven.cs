@@ -17,8 +17,8 @@ public class GameControllerLevelSeven : MonoBehaviour
     public CombosL7 combos;
     public GamesL7 games;
     public MenusL7 menus;
-    public HintL7 hints;
-    public BingoL7 bingos;
+    public HintL8 hints;
+    public BingoL8 bingos;
     public MenuManager menuManager;
 
     /// <summary>
@@ -49,6 +49,7 @@ public class GameControllerLevelSeven : MonoBehaviour
     {
         //Save Current Level//
         PlayerPrefs.SetInt("world2Level", GeneralSettings.world2CurrentLevel);
+        PlayerPrefs.SetInt("world", GeneralSettings.currentWorld);
         PlayerPrefs.Save();
 
         print("game in level " + GeneralSettings.world2CurrentLevel + ": " + GeneralSettings.world2GameNumberInLevel[GeneralSettings.world2CurrentLevel]);

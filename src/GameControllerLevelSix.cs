@@ -12,15 +12,15 @@ using UnityEngine.UI;
 public class GameControllerLevelSix : MonoBehaviour
 {
     /*Managed known script components*/
-    public ScriptsL6 scripts;
+    public ScriptsL8 scripts;
 
     /*Managed game components*/
-    public ItemsL6 items;
-    public CombosL6 combos;
-    public GamesL6 games;
-    public MenusL6 menus;
-    public HintL6 hints;
-    public BingoL6 bingos;
+    public ItemsL8 items;
+    public CombosL8 combos;
+    public GamesL8 games;
+    public MenusL8 menus;
+    public HintL8 hints;
+    public BingoL8 bingos;
 
     /*Managed gameObjects*/
     public MenuManager menuManager;

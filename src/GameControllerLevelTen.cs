@@ -5,19 +5,19 @@ using UnityEngine;
 
 public class GameControllerLevelTen : MonoBehaviour {
 
-	public ScriptsL10 scripts;
+	public ScriptsL8 scripts;
 
-	public ItemsL10 items;
+	public ItemsL8 items;
 
-	public CombosL10 combos;
+	public CombosL8 combos;
 
-	public GamesL10 games;
+	public GamesL8 games;
 
-	public MenusL10 menus;
+	public MenusL8 menus;
 
-	public HintL10 hints;
+	public HintL8 hints;
 
-	public BingoL10 bingos;
+	public BingoL8 bingos;
 
 	public MenuManager menuManager;
 

@@ -7,13 +7,13 @@ using System.Linq;
 public class GameControllerLevelThree : MonoBehaviour
 {
     #region Class References
-    public ScriptsL3 scripts;
-    public ItemsL3 items;
-    public CombosL3 combos;
-    public GamesL3 games;
-    public MenusL3 menus;
-    public HintL3 hints;
-    public BingoL3 bingos;
+    public ScriptsL8 scripts;
+    public ItemsL8 items;
+    public CombosL8 combos;
+    public GamesL8 games;
+    public MenusL8 menus;
+    public HintL8 hints;
+    public BingoL8 bingos;
     public MenuManager menuManager;
     #endregion Class References
 

@@ -6,13 +6,13 @@ using UnityEngine.UI;
 
 public class GameControllerLevelTwo : MonoBehaviour {
 
-    public ScriptsL2 scripts;
-    public ItemsL2 items;
-    public CombosL2 combos;
-    public GamesL2 games;
-    public MenusL2 menus;
-    public HintL2 hints;
-    public BingoL2 bingos;
+    public ScriptsL8 scripts;
+    public ItemsL8 items;
+    public CombosL8 combos;
+    public GamesL8 games;
+    public MenusL8 menus;
+    public HintL8 hints;
+    public BingoL8 bingos;
     public MenuManager menuManager;
 
     #region variables
