@@ -2,6 +2,7 @@
 // inspector fields, and feeds it the player's input.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -129,8 +130,12 @@ public class LevelScene : Scene
             obj.AddComponent<Collider2D>().size = new Vector2(50, 50);
             obj.collider2D.enabled = false;
         }
+        // The games wait hidden; the level shows the one chosen.
         foreach (var g in gameShown)
+        {
+            g.SetActive(false);
             g.AddComponent<GameScripts>().scene = this;
+        }
 
         Engine.Play();
         hiddenObjects.transform.parent = gameShown.FirstOrDefault(g => g.activeSelf)?.transform;
@@ -205,7 +210,7 @@ public class LevelScene : Scene
     {
         var c = controller.combos;
         string factor = c.combo6x ? "6x" : c.combo5x ? "5x" : c.combo4x ? "4x" : c.combo3x ? "3x" : c.combo2x ? "2x" : "1x";
-        return $"{factor} {c.comboFull.fillAmount:0.00}";
+        return factor + " " + ((float)c.comboFull.fillAmount).ToString("0.00", CultureInfo.InvariantCulture);
     }
 
     public string Menu()
