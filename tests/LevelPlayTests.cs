@@ -48,10 +48,6 @@ public class LevelPlayTests
     static int EnabledObjects(LevelScene s) =>
         Enumerable.Range(0, s.hiddenObjects.transform.childCount).Count(i => s.hiddenObjects.transform.GetChild(i).collider2D.enabled);
 
-    /// <summary>A marker of a pool ("Hint_1" is HintPool's first child); Find sees no hidden object.</summary>
-    static GameObject Marker(string name) =>
-        Scene.Find(name.Split('_')[0] + "Pool").transform.GetChild(int.Parse(name.Split('_')[1]) - 1).gameObject;
-
     // Job 2: a found item's slot takes the next waiting name, or empties when none waits.
     [Theory]
     [MemberData(nameof(Names))]
@@ -113,21 +109,21 @@ public class LevelPlayTests
         s.Wait(1.3f);
         s.Send("GameController", "Hint");
         FindItem(s, "Grape");
-        Assert.True(Marker("Hint_1").activeSelf);
+        Assert.True(Scene.Find("Hint_1").activeSelf);
         Assert.StartsWith("2x", s.Combo());
 
         s.Tap(10, 40);
-        GameObject mark = Marker("WrongAnswer_1");
+        GameObject mark = Scene.Find("WrongAnswer_1");
         Assert.True(mark.activeSelf);
         Assert.Equal(new Vector3(10, 40, 20), mark.transform.position);
         Assert.True(s.Sounds.soundWrong.isPlaying);
         Assert.Equal("1x 0.00", s.Combo());
-        Assert.False(Marker("Hint_1").activeSelf);
+        Assert.False(Scene.Find("Hint_1").activeSelf);
         Assert.True((bool)s.controller.hints.btnHint.interactable);
         Assert.Equal(1, (int)s.controller.numberOfWrongAnswers);
 
         s.Tap(60, 30);
-        Assert.True(Marker("WrongAnswer_2").activeSelf);
+        Assert.True(Scene.Find("WrongAnswer_2").activeSelf);
         FindItem(s, "Padlock");
         Assert.Empty(GameObject.FindGameObjectsWithTag("WrongAnswer"));
         Assert.Equal(0, (int)s.controller.numberOfWrongAnswers);
@@ -153,11 +149,11 @@ public class LevelPlayTests
         Assert.Equal(6, GameObject.FindGameObjectsWithTag("WrongAnswer").Length);
 
         s.Send("GameController", "Hint");
-        Assert.True(Marker("Hint_1").activeSelf);
+        Assert.True(Scene.Find("Hint_1").activeSelf);
         s.Sounds.soundWrong.Stop();
         s.Tap(70, 10);
         Assert.False(s.Sounds.soundWrong.isPlaying);
-        Assert.True(Marker("Hint_1").activeSelf);
+        Assert.True(Scene.Find("Hint_1").activeSelf);
         Assert.Equal(3, (int)s.controller.numberOfWrongAnswers);
         Assert.Equal(6, GameObject.FindGameObjectsWithTag("WrongAnswer").Length);
         Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("WrongAnswer"), m => m.transform.position.x == 70);
@@ -210,13 +206,13 @@ public class LevelPlayTests
         Assert.Equal(Animator.StringToHash("Base Layer.LoseCoins"), (int)hints.lostCoinsAnimator.GetCurrentAnimatorStateInfo(0).fullPathHash);
         // Padlock is Object_3, the first child of HiddenObjects with an enabled collider.
         Vector3 padlock = LevelScene.ObjectPosition(3);
-        Assert.Equal(new Vector3(padlock.x, padlock.y, 20), Marker("Hint_1").transform.position);
-        Assert.True(Marker("Hint_1").activeSelf);
+        Assert.Equal(new Vector3(padlock.x, padlock.y, 20), Scene.Find("Hint_1").transform.position);
+        Assert.True(Scene.Find("Hint_1").activeSelf);
         Assert.False((bool)hints.btnHint.interactable);
         s.Wait(1.4f);
-        Assert.True(Marker("Hint_1").activeSelf);
+        Assert.True(Scene.Find("Hint_1").activeSelf);
         s.Wait(0.2f);
-        Assert.False(Marker("Hint_1").activeSelf);
+        Assert.False(Scene.Find("Hint_1").activeSelf);
         Assert.True((bool)hints.btnHint.interactable);
 
         s.Send("GameController", "Hint");

@@ -123,25 +123,19 @@ namespace UnityEngine
             return list;
         }
 
-        internal static MethodInfo Method(Type type, string name, int args = 0)
+        /// <summary>Calls a method without parameters by name, private too; one that returns IEnumerator runs as a coroutine.</summary>
+        internal static bool Call(MonoBehaviour target, string name)
         {
-            for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == name && m.GetParameters().Length == args)
-                        return m;
-            return null;
-        }
-
-        /// <summary>Calls a method by name, private too; one that returns IEnumerator runs as a coroutine.</summary>
-        internal static bool Call(MonoBehaviour target, string name, object arg = null, bool withArg = false)
-        {
-            var m = Method(target.GetType(), name, withArg ? 1 : 0);
+            MethodInfo m = null;
+            for (var t = target.GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0);
             if (m == null)
                 return false;
             object result;
             try
             {
-                result = m.Invoke(target, withArg ? new[] { arg } : null);
+                result = m.Invoke(target, null);
             }
             catch (TargetInvocationException e)
             {

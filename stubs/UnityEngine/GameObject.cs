@@ -88,7 +88,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag => gameObject.tag;
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
         public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
