@@ -118,10 +118,8 @@ public class LevelScene : Scene
         penalty.gameController = go;
         controller.scripts.penaltyPauseMenuScript = Fill(penalty, penaltyMenu.transform);
 
-        // The hidden objects lie in every game; the chosen one shows them.
-        var gameShown = new[] { "game1", "game2", "game3", "game4", "game5", "game6", "gameTA" }
-            .Select(g => (GameObject)controller.games.GetType().GetField(g).GetValue(controller.games))
-            .ToArray();
+        dynamic g = controller.games;
+        GameObject[] games = { g.game1, g.game2, g.game3, g.game4, g.game5, g.game6, g.gameTA };
         hiddenObjects = new GameObject("HiddenObjects");
         for (int i = 1; i <= 42; i++)
         {
@@ -130,15 +128,15 @@ public class LevelScene : Scene
             obj.AddComponent<Collider2D>().size = new Vector2(50, 50);
             obj.collider2D.enabled = false;
         }
-        // The games wait hidden; the level shows the one chosen.
-        foreach (var g in gameShown)
+        // The games wait hidden; the level shows the one chosen, and the hidden objects lie in it.
+        foreach (var game in games)
         {
-            g.SetActive(false);
-            g.AddComponent<GameScripts>().scene = this;
+            game.SetActive(false);
+            game.AddComponent<GameScripts>().scene = this;
         }
 
         Engine.Play();
-        hiddenObjects.transform.parent = gameShown.FirstOrDefault(g => g.activeSelf)?.transform;
+        hiddenObjects.transform.parent = games.FirstOrDefault(game => game.activeSelf)?.transform;
 
         controller.hiddenObjectsDictionary = names.ToDictionary(n => n, n => n);
         controller.numberOfHiddenObjects = names.Length;
