@@ -129,14 +129,14 @@ public class LevelScene : Scene
             obj.collider2D.enabled = false;
         }
         // The games wait hidden; the level shows the one chosen, and the hidden objects lie in it.
-        foreach (var game in games)
+        foreach (var each in games)
         {
-            game.SetActive(false);
-            game.AddComponent<GameScripts>().scene = this;
+            each.SetActive(false);
+            each.AddComponent<GameScripts>().scene = this;
         }
 
         Engine.Play();
-        hiddenObjects.transform.parent = games.FirstOrDefault(game => game.activeSelf)?.transform;
+        hiddenObjects.transform.parent = games.FirstOrDefault(each => each.activeSelf)?.transform;
 
         controller.hiddenObjectsDictionary = names.ToDictionary(n => n, n => n);
         controller.numberOfHiddenObjects = names.Length;
