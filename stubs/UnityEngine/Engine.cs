@@ -80,13 +80,14 @@ namespace UnityEngine
             Time.deltaTime = dt;
             Input.NextFrame();
 
-            foreach (var b in Behaviours())
+            var behaviours = Behaviours();
+            foreach (var b in behaviours)
                 if (b.awoken && !b.started && b.isActiveAndEnabled)
                 {
                     b.started = true;
                     Call(b, "Start");
                 }
-            foreach (var b in Behaviours())
+            foreach (var b in behaviours)
                 if (b.started && b.isActiveAndEnabled)
                     Call(b, "Update");
 
