@@ -61,9 +61,8 @@ public class CrossPromotion : MonoBehaviour
         {
             Debug.LogError("UNITY: if (!isPictureDownloaded && internetOn)");
 
-            // StopCoroutine with a fresh enumerator does not stop the running parse, so the icon
-            // may still be assigned later.
-            StopCoroutine(ParseXmlElements());
+            // Stops the list download or the running parse, so no icon is assigned later.
+            StopAllCoroutines();
 
             for (int i = 0; i < crossPromoObjects.Length; i++)
             {

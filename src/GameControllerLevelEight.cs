@@ -280,14 +280,14 @@ public class GameControllerLevelEight : MonoBehaviour
 	/// </summary>
 	private void PauseGameOnBackspace()
 	{
-		// Escape toggles the game. A running game pauses, and otherwise the game resumes. This
-		// also runs while the video-for-coins menu is shown, because that menu clears startGame
-		// too.
+		// Escape toggles the game. A running game pauses, and the pause menu resumes. This also
+		// resumes from the video-for-coins menu, which clears startGame too; the intro, the
+		// penalty and the end ignore it.
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
 			if (Variables.startGame)
 				PauseGame();
-			else
+			else if (menus.pauseMenu.activeSelf || menus.videoForCoinsMenu.activeSelf)
 				ResumeGame();
 		}
 	}
@@ -466,7 +466,7 @@ public class GameControllerLevelEight : MonoBehaviour
 			    }
 			    break;
 		}
-		// StopAllCoroutines also ends the timer coroutines, so ResumeGame must start a new one.
+		// PauseGame already ended the timer coroutines, so ResumeGame must start a new one.
 		// WaitForPauseMenuToClose does that.
 		StopAllCoroutines();
 
@@ -487,8 +487,9 @@ public class GameControllerLevelEight : MonoBehaviour
 		Variables.startGame = false;
 		Variables.pauseOn = true;
 
-		// The mini-game stays visible until the pause animation has played out. WaitForAnimation
-		// then hides it and swaps the music.
+		// The timer stops at once. The mini-game stays visible until the pause animation has
+		// played out. WaitForAnimation then hides it and swaps the music.
+		StopAllCoroutines();
 		StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 		
 		BannerAndInterstital.Instance.ShowBanner();
@@ -1168,10 +1169,11 @@ public class GameControllerLevelEight : MonoBehaviour
 		{
 			menuManager.ShowMenu(menus.videoForCoinsMenu);
 		
-			// Clearing startGame ends the Playtimer or CountdownTimer loop on its next tick, so
-			// the clock stops while the video offer is shown.
+			// The Playtimer or CountdownTimer loop is stopped, so the clock stops while the video
+			// offer is shown.
 			Variables.startGame = false;
 			Variables.pauseOn = true;
+			StopAllCoroutines();
 
 			switch (GeneralSettings.world2CurrentLevel)
 			{
@@ -1287,9 +1289,7 @@ public class GameControllerLevelEight : MonoBehaviour
 						
 						break;	
 				}
-				// Each resume path starts a new timer coroutine. An older one still waiting in
-				// WaitForSeconds sees startGame true again and keeps running, so two loops can
-				// tick the same clock.
+				// Each resume path starts a new timer coroutine; BuyCoins stopped the older one.
 				StartCoroutine(Playtimer());
 				break;			
 			// Level 5

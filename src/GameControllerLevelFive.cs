@@ -217,14 +217,14 @@ public class GameControllerLevelFive : MonoBehaviour
 
 	/// <summary>
 	/// Escape toggles pause. Variables.startGame is false while paused, during the start delay and
-	/// while the video menu is open, so Escape resumes in all three cases.
+	/// while the video menu is open; Escape resumes from the pause and video menus only.
 	/// </summary>
 	void PauseGameOnBackspace() {
 		if(Input.GetKeyUp(KeyCode.Escape))
 		{
 			if(Variables.startGame) {
 				PauseGame();
-			}else {
+			}else if(menus.pauseMenu.activeSelf || menus.videoForCoinsMenu.activeSelf) {
 				ResumeGame();
 			}
 		}	
@@ -232,8 +232,7 @@ public class GameControllerLevelFive : MonoBehaviour
 	#endregion
 	#region Timer
 	/// <summary>
-	/// Ticks once per second while the game runs. The loop ends at the first tick after startGame
-	/// turns false. Example: playTime 125 gives 02:05. Minutes wrap back to 00 after 59:59.
+	/// Ticks once per second while the game runs. PauseGame and BuyCoins stop it at once. Example: playTime 125 gives 02:05. Minutes wrap back to 00 after 59:59.
 	/// </summary>
 	IEnumerator Playtimer() {
 		while(Variables.startGame) {
@@ -313,7 +312,7 @@ public class GameControllerLevelFive : MonoBehaviour
 	#region Pause & Resume Game - WaitForAnimation - WaitForPauseMenuToClose
 	/// <summary>
 	/// Waits until the pause menu animation on layer 0 reaches its end (normalizedTime 1), then
-	/// hides the active game object, stops the timers and swaps to the menu music.
+	/// hides the active game object, stops its coroutines and swaps to the menu music.
 	/// </summary>
 	public IEnumerator WaitForAnimation (Animator animator)
 	{
@@ -364,8 +363,7 @@ public class GameControllerLevelFive : MonoBehaviour
 	    	}
 		}
 
-		// The running timer coroutines stop here, so the fresh timer started on resume is the only
-		// one counting.
+		// PauseGame already stopped the timers; this ends the wait itself.
 		StopAllCoroutines();
 		
 		ResetCombo();
@@ -381,10 +379,11 @@ public class GameControllerLevelFive : MonoBehaviour
 	{	
 		menuManager.ShowMenu(menus.pauseMenu);
 		
-		// startGame goes false after the pause menu is shown. The timers end on their next tick
-		// even before the animation wait finishes.
+		// startGame goes false after the pause menu is shown, and the timers stop at once, before
+		// the animation wait finishes.
 		Variables.startGame = false;
 		Variables.pauseOn = true;
+		StopAllCoroutines();
 		StartCoroutine (WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 		BannerAndInterstital.Instance.ShowBanner();
 	}
@@ -844,8 +843,7 @@ public class GameControllerLevelFive : MonoBehaviour
 	#endregion
 	#region BuyCoins
 	/// <summary>
-	/// Pauses like PauseGame but with no animation wait and no StopAllCoroutines. The timers end on
-	/// their next tick because startGame is now false.
+	/// Pauses like PauseGame but with no animation wait. StopAllCoroutines stops the timers.
 	/// </summary>
 	void BuyCoins() {
 		try {
@@ -853,6 +851,7 @@ public class GameControllerLevelFive : MonoBehaviour
 
 			Variables.startGame = false;
 			Variables.pauseOn = true;
+			StopAllCoroutines();
 			
 				if (GeneralSettings.currentLevel == 7) {
 					switch (GeneralSettings.gameNumberInLevel [7]) {

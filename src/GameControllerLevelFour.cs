@@ -247,13 +247,13 @@ public class GameControllerLevelFour : MonoBehaviour
 
 	void PauseGameOnBackspace ()
 	{
-		// Escape toggles the state. While startGame is false, including during the penalty menu,
-		// the coin-video menu and the delay before StartGame, it resumes instead of pausing.
+		// Escape toggles the state. While startGame is false it resumes from the pause menu or the
+		// coin-video menu; the penalty menu, the delay before StartGame and the end ignore it.
 		if (Input.GetKeyUp (KeyCode.Escape)) {
 			if (Variables.startGame) {
 				PauseGame ();
 			}
-			else {
+			else if (menus.pauseMenu.activeSelf || menus.videoForCoinsMenu.activeSelf) {
 				ResumeGame ();
 			}
 		}
@@ -331,8 +331,8 @@ public class GameControllerLevelFour : MonoBehaviour
 
 	/// <summary>
 	/// Waits until the pause menu animation passes the end of its first loop (normalizedTime
-	/// reaches 1). Then it hides the scene and stops this object's coroutines, including the timer.
-	/// The timer is restarted only by WaitForPauseMenuToClose or the coin-video handlers.
+	/// reaches 1). Then it hides the scene and stops this object's coroutines; PauseGame already
+	/// stopped the timer. The timer is restarted only by WaitForPauseMenuToClose or the coin-video handlers.
 	/// </summary>
 	public IEnumerator WaitForAnimation(Animator animator)
 	{
@@ -423,8 +423,8 @@ public class GameControllerLevelFour : MonoBehaviour
 		menuManager.ShowMenu(menus.pauseMenu);
 		Variables.startGame = false;
 		Variables.pauseOn = true;
-		// startGame is cleared before the wait starts, so the timer loop also exits by itself
-		// after its current tick.
+		// The timer loop is stopped before the wait starts.
+		StopAllCoroutines ();
 		StartCoroutine (WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 
 		BannerAndInterstital.Instance.ShowBanner ();
@@ -972,7 +972,7 @@ public class GameControllerLevelFour : MonoBehaviour
 
 	/// <summary>
 	/// Pauses like PauseGame, but hides the scene at once instead of waiting for an animation.
-	/// Because startGame is cleared, the timer loop ends after its current tick.
+	/// The timer loop is stopped at once.
 	/// </summary>
 	void BuyCoins()
 	{
@@ -981,6 +981,7 @@ public class GameControllerLevelFour : MonoBehaviour
 			
 			Variables.startGame = false;
 			Variables.pauseOn = true;
+			StopAllCoroutines ();
 			
 			if (GeneralSettings.currentLevel == 5) {
 				switch (GeneralSettings.gameNumberInLevel[5])
@@ -1121,7 +1122,7 @@ public class GameControllerLevelFour : MonoBehaviour
 				break;
 			}
 
-			// The timer that ended when the game paused is started again here.
+			// The timer that BuyCoins stopped is started again here.
 			StartCoroutine (Playtimer ());
 		}
 		else if (GeneralSettings.currentLevel == 6) {

@@ -197,7 +197,7 @@ public class GameControllerLevelNine : MonoBehaviour
             {
                 PauseGame();
             }
-            else
+            else if (menus.pauseMenu.activeSelf || menus.videoForCoinsMenu.activeSelf)
             {
                 ResumeGame();
             }
@@ -205,8 +205,8 @@ public class GameControllerLevelNine : MonoBehaviour
     }
 
     /// <summary>
-    /// Count-up clock for level 6. It ticks once a second while Variables.startGame is true and
-    /// exits on the first tick after a pause clears that flag. playTime is only zeroed in
+    /// Count-up clock for level 6. It ticks once a second while Variables.startGame is true, and a
+    /// pause stops it. playTime is only zeroed in
     /// StartGame, so a resume continues from the paused value. Example: playTime 3725 shows
     /// "02:05", because the minutes wrap at 60.
     /// </summary>
@@ -363,7 +363,7 @@ public class GameControllerLevelNine : MonoBehaviour
             }
         }
 
-        // Stops every coroutine on this component, including both clocks. A
+        // Stops every coroutine on this component; PauseGame already stopped the clocks. A
         // WaitForPauseMenuToClose still waiting would be stopped too.
         StopAllCoroutines();
         ResetCombo();
@@ -374,8 +374,8 @@ public class GameControllerLevelNine : MonoBehaviour
     }
 
     /// <summary>
-    /// startGame = false ends the clock loops on their next tick. It also stops the hint and
-    /// wrong-answer logic in Update.
+    /// The clock loops stop at once. startGame = false also stops the hint and wrong-answer logic
+    /// in Update.
     /// </summary>
     public void PauseGame()
     {
@@ -384,6 +384,7 @@ public class GameControllerLevelNine : MonoBehaviour
         Variables.startGame = false;
         Variables.pauseOn = true;
 
+        StopAllCoroutines();
         StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 		BannerAndInterstital.Instance.ShowBanner();
 
@@ -1001,8 +1002,7 @@ public class GameControllerLevelNine : MonoBehaviour
 
     /// <summary>
     /// Acts like a pause but shows the video offer instead of the pause menu. The scene is hidden
-    /// at once rather than after an animation. startGame = false lets the running clock exit on its
-    /// next tick.
+    /// at once rather than after an animation, and the running clock stops.
     /// </summary>
     private void BuyCoins()
     {
@@ -1011,6 +1011,7 @@ public class GameControllerLevelNine : MonoBehaviour
 			menuManager.ShowMenu(menus.videoForCoinsMenu);
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
 
             if (GeneralSettings.world2CurrentLevel == 6)
             {
@@ -1069,7 +1070,7 @@ public class GameControllerLevelNine : MonoBehaviour
 
     /// <summary>
     /// The ad request is made, then play resumes immediately and a fresh clock is started. The
-    /// previous clock has ended because startGame was false.
+    /// previous clock was stopped in BuyCoins.
     /// </summary>
     public void VideoForCoinsYes()
     {

@@ -243,7 +243,7 @@ public class GameControllerLevelOne : MonoBehaviour
 		{
 			if(Variables.startGame)
 				PauseGame(); 
-			else if(!Variables.startGame)
+			else if(menus.pauseMenu.activeSelf || menus.videoForCoinsMenu.activeSelf)
 				ResumeGame(); 
 		}
 	}
@@ -302,7 +302,7 @@ public class GameControllerLevelOne : MonoBehaviour
 	/// <summary>
 	/// Waits until the current state on Animator layer 0 has played through once (normalizedTime
 	/// 1), and always at least one frame. After that it hides the active game variant and stops
-	/// every coroutine on this behaviour, including Playtimer.
+	/// every coroutine on this behaviour; PauseGame already stopped Playtimer.
 	/// </summary>
 	public IEnumerator WaitForAnimation(Animator animator )
 	{
@@ -354,6 +354,7 @@ public class GameControllerLevelOne : MonoBehaviour
 		menuManager.ShowMenu(menus.pauseMenu);
 		Variables.startGame = false;
 		Variables.pauseOn = true;
+		StopAllCoroutines();
 		StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 		BannerAndInterstital.Instance.ShowBanner();
 	}
@@ -426,10 +427,9 @@ public class GameControllerLevelOne : MonoBehaviour
     }
 
 	/// <summary>
-	/// Counts whole seconds of play while Variables.startGame is true. The flag is only checked
-	/// after each one-second wait, so pausing can still add one last second. For example, playTime
-	/// 3725 gives 3725 % 60 = 5 seconds and (3725 / 60) % 60 = 62 % 60 = 2 minutes. Whole hours are
-	/// dropped from the display.
+	/// Counts whole seconds of play while Variables.startGame is true; PauseGame and BuyCoins stop
+	/// it at once. For example, playTime 3725 gives 3725 % 60 = 5 seconds and (3725 / 60) % 60 =
+	/// 62 % 60 = 2 minutes. Whole hours are dropped from the display.
 	/// </summary>
 	public IEnumerator Playtimer()
 	{
@@ -986,6 +986,7 @@ public class GameControllerLevelOne : MonoBehaviour
 			menuManager.ShowMenu(menus.videoForCoinsMenu);
 			Variables.startGame = false;
 			Variables.pauseOn = true;
+			StopAllCoroutines();
 			switch(GeneralSettings.gameNumberInLevel[0])
 			{
 				case 1: 

@@ -224,7 +224,7 @@ public class GameControllerLevelSeven : MonoBehaviour
 
     /// <summary>
     /// Escape toggles between pause and resume. Variables.startGame is also false during the start
-    /// delay, so Escape pressed then calls ResumeGame.
+    /// delay, the penalty and the end, so Escape resumes only from the pause or video menu.
     /// </summary>
     private void PauseGameOnBackspace()
     {
@@ -234,7 +234,7 @@ public class GameControllerLevelSeven : MonoBehaviour
             {
                 PauseGame();
             }
-            else
+            else if (menus.pauseMenu.activeSelf || menus.videoForCoinsMenu.activeSelf)
             {
                 ResumeGame();
             }
@@ -242,8 +242,8 @@ public class GameControllerLevelSeven : MonoBehaviour
     }
 
     /// <summary>
-    /// Each loop waits one second and ticks once. The loop ends the first time it wakes after
-    /// Variables.startGame goes false, and resuming starts a new one.
+    /// Each loop waits one second and ticks once. PauseGame and BuyCoins stop it, and resuming
+    /// starts a new one.
     /// </summary>
     private IEnumerator Playtimer()
     {
@@ -360,8 +360,8 @@ public class GameControllerLevelSeven : MonoBehaviour
 
     /// <summary>
     /// Waits until layer 0 of the animator reaches the end of its current state, then hides the
-    /// game and stops the coroutines on this object, which includes the level timer. The loop
-    /// yields at least one frame before checking, so the animator has begun its new state.
+    /// game and stops the coroutines on this object; PauseGame already stopped the level timer.
+    /// The loop yields at least one frame before checking, so the animator has begun its new state.
     /// </summary>
     public IEnumerator WaitForAnimation(Animator animator)
     {
@@ -854,6 +854,7 @@ public class GameControllerLevelSeven : MonoBehaviour
         // Pause Game //
         Variables.startGame = false;
         Variables.pauseOn = true;
+        StopAllCoroutines();
 
         StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 
@@ -1095,6 +1096,7 @@ public class GameControllerLevelSeven : MonoBehaviour
             menuManager.ShowMenu(menus.videoForCoinsMenu);
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
 
             //World 2 Level 2//        
             if (GeneralSettings.world2CurrentLevel == 2)
@@ -1148,7 +1150,7 @@ public class GameControllerLevelSeven : MonoBehaviour
 
     /// <summary>
     /// Starts the ad video and goes straight back to play. It unhides the game and starts the
-    /// level's timer again, since BuyCoins stopped it through Variables.startGame.
+    /// level's timer again, since BuyCoins stopped it.
     /// </summary>
     public void VideoForCoinsYes()
     {

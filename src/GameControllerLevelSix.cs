@@ -212,11 +212,11 @@ public class GameControllerLevelSix : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.Escape))
         {
-            // Escape toggles: during play it pauses, otherwise it resumes, so it also closes the
-            // penalty and video menus by resuming.
+            // Escape toggles: during play it pauses, otherwise it resumes from the pause menu, and
+            // closes the video menu by resuming; the intro, the penalty and the end ignore it.
             if (Variables.startGame)
                 PauseGame();
-            else
+            else if (menus.pauseMenu.activeSelf || menus.videoForCoinsMenu.activeSelf)
                 ResumeGame();
         }
     }
@@ -366,8 +366,8 @@ public class GameControllerLevelSix : MonoBehaviour
                 break;
         }
 
-        // This stops every coroutine on this component, including the timer loop and
-        // WaitForPauseMenuToClose if a resume is still waiting.
+        // This stops every coroutine on this component, including WaitForPauseMenuToClose if a
+        // resume is still waiting; PauseGame already stopped the timer loop.
         StopAllCoroutines();
         ResetCombo();
         DisableHint();
@@ -386,6 +386,7 @@ public class GameControllerLevelSix : MonoBehaviour
         menuManager.ShowMenu(menus.pauseMenu);
         Variables.startGame = false;
         Variables.pauseOn = true;
+        StopAllCoroutines();
         StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 
         //Unity Ads - Banner
@@ -472,7 +473,7 @@ public class GameControllerLevelSix : MonoBehaviour
         switch (GeneralSettings.world2CurrentLevel)
         {
             case 0:
-                // The timer loops ended when startGame went false, so a fresh coroutine is needed;
+                // PauseGame stopped the timer loops, so a fresh coroutine is needed;
                 // playTime, timeInt and the timer text keep their values, so the clock continues
                 // rather than restarting.
                 StartCoroutine(Playtimer());
@@ -1078,6 +1079,7 @@ public class GameControllerLevelSix : MonoBehaviour
 
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
 
             // Disable hidden objects parent game
             switch (GeneralSettings.world2CurrentLevel)
@@ -1155,8 +1157,7 @@ public class GameControllerLevelSix : MonoBehaviour
                     case 6:
                         if (!games.game6.activeSelf) games.game6.SetActive(true); break;
                 }
-                // A new timer is started without stopping any running one, so this relies on the
-                // earlier loop having ended when startGame went false.
+                // BuyCoins stopped the earlier loop, so the new timer is the only one.
                 StartCoroutine(Playtimer());
                 break;
             case 1:

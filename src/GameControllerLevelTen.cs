@@ -217,14 +217,14 @@ public class GameControllerLevelTen : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Escape toggles the game. It pauses while playing and resumes whenever startGame is false,
-	/// which includes the state while the coins menu is open.
+	/// Escape toggles the game. It pauses while playing and resumes from the pause menu or while
+	/// the coins menu is open; the intro, the penalty and the end ignore it.
 	/// </summary>
 	private void PauseGameOnBackspace() {
 		if (Input.GetKeyUp (KeyCode.Escape)) {
 			if (Variables.startGame) {
 				PauseGame ();
-			} else {
+			} else if (menus.pauseMenu.activeSelf || menus.videoForCoinsMenu.activeSelf) {
 				ResumeGame ();
 			}
 		}
@@ -322,8 +322,8 @@ public class GameControllerLevelTen : MonoBehaviour {
 
 	/// <summary>
 	/// Waits at least one frame, then until the first layer's state has played through once
-	/// (normalizedTime 1). Only then does it hide the round and stop every coroutine, which
-	/// includes both timers. This lets the pause menu animate in before gameplay vanishes.
+	/// (normalizedTime 1). Only then does it hide the round and stop every coroutine; PauseGame
+	/// already stopped both timers. This lets the pause menu animate in before gameplay vanishes.
 	/// </summary>
 	public IEnumerator WaitForAnimation ( Animator animator) {
 		do {
@@ -376,7 +376,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 			}
 		}
 
-		// This stops all coroutines on this behaviour, not just the timers.
+		// This stops all coroutines on this behaviour, this wait included.
 		StopAllCoroutines ();
 
 		ResetCombo ();
@@ -389,13 +389,14 @@ public class GameControllerLevelTen : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// startGame is cleared right away, so the timer loops exit at their next tick even before
-	/// WaitForAnimation stops them.
+	/// startGame is cleared and the timer loops are stopped right away, before WaitForAnimation
+	/// hides the round.
 	/// </summary>
 	public void PauseGame() {
 		menuManager.ShowMenu (menus.pauseMenu);
 		Variables.startGame = false;
 		Variables.pauseOn = true;
+		StopAllCoroutines ();
 		StartCoroutine(WaitForAnimation (menus.pauseMenu.GetComponent<Animator> ()));
 
 		BannerAndInterstital.Instance.ShowBanner ();
@@ -967,7 +968,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 
 	/// <summary>
 	/// Pauses play and hides the round while the coins-for-video menu is open. Unlike PauseGame it
-	/// starts no coroutines, so the timer loops just end at their next tick.
+	/// starts no coroutines; it stops the timer loops.
 	/// </summary>
 	private void BuyCoins() {
 		try {
@@ -975,6 +976,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 
 			Variables.startGame = false;
 			Variables.pauseOn = true;
+			StopAllCoroutines ();
 
 			if (GeneralSettings.world2CurrentLevel == 8) {
 				int game = GeneralSettings.world2GameNumberInLevel [8];

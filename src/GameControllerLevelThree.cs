@@ -188,13 +188,13 @@ public class GameControllerLevelThree : MonoBehaviour
     #region PAUSE GAME ON BACKSPACE
     void PauseGameOnBackspace()
     {
-        // Escape (the Android back button) switches between pausing and resuming, based on whether
-        // play is running.
+        // Escape (the Android back button) pauses running play, and resumes it from the pause menu
+        // or the video-for-coins menu; the intro, the penalty and the end of the level ignore it.
         if (Input.GetKeyUp(KeyCode.Escape))
         {
             if (Variables.startGame)
             { PauseGame(); }
-            else
+            else if (menus.pauseMenu.activeSelf || menus.videoForCoinsMenu.activeSelf)
             { ResumeGame(); }
         }
     }
@@ -360,8 +360,8 @@ public class GameControllerLevelThree : MonoBehaviour
             }
         }
 
-        // Stops every coroutine on this behaviour, including the play or countdown timer and this
-        // coroutine itself. Resuming therefore has to start a fresh timer, which
+        // Stops every coroutine on this behaviour, including this coroutine itself. PauseGame
+        // already stopped the timer, so resuming has to start a fresh one, which
         // WaitForPauseMenuToClose does once the pause menus are gone.
         StopAllCoroutines();
         ResetCombo();
@@ -378,8 +378,9 @@ public class GameControllerLevelThree : MonoBehaviour
         menuManager.ShowMenu(menus.pauseMenu);
         Variables.startGame = false;
         Variables.pauseOn = true;
-        // The game objects are hidden only after the pause menu animation finishes, inside
-        // WaitForAnimation. Its StopAllCoroutines call is what halts the running timer.
+        // The running timer stops at once. The game objects are hidden only after the pause menu
+        // animation finishes, inside WaitForAnimation.
+        StopAllCoroutines();
         StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
         BannerAndInterstital.Instance.ShowBanner();
     }
@@ -984,8 +985,8 @@ public class GameControllerLevelThree : MonoBehaviour
 
     #region BUY COINS
     /// <summary>
-    /// Pauses play and hides the active game behind the video-for-coins menu. Timers are not
-    /// stopped here directly; they end because startGame becomes false.
+    /// Pauses play and hides the active game behind the video-for-coins menu. The running timer
+    /// is stopped here.
     /// </summary>
     void BuyCoins()
     {
@@ -994,6 +995,7 @@ public class GameControllerLevelThree : MonoBehaviour
             menuManager.ShowMenu(menus.videoForCoinsMenu);
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
 
             if (GeneralSettings.currentLevel == 3)
             {
@@ -1041,7 +1043,7 @@ public class GameControllerLevelThree : MonoBehaviour
     }
     /// <summary>
     /// Play resumes right after the ad call without waiting for the ad to finish. A new timer
-    /// coroutine starts here, as the old one ended when startGame was cleared.
+    /// coroutine starts here, as BuyCoins stopped the old one.
     /// </summary>
     public void VideoForCoinsYes()
     {

@@ -282,7 +282,7 @@ public class GameControllerLevelTwo : MonoBehaviour {
 
     /// <summary>
     /// Escape toggles between pause and resume. It is checked even when play is stopped, so on the
-    /// video offer it also resumes the game.
+    /// video offer it also resumes the game; the intro, the penalty and the level's end ignore it.
     /// </summary>
     private void PauseGameOnBackspace()
     {
@@ -292,7 +292,7 @@ public class GameControllerLevelTwo : MonoBehaviour {
             {
                 PauseGame();
             }
-            else
+            else if (menus.pauseMenu.activeSelf || menus.videoForCoinsMenu.activeSelf)
             {
                 ResumeGame();
             }
@@ -416,8 +416,8 @@ public class GameControllerLevelTwo : MonoBehaviour {
     #region wait for animation and disable this view
     /// <summary>
     /// Waits until the first layer of the given animator has played through once, then hides the
-    /// active mini-game and stops every coroutine on this behaviour. That also stops the play clock
-    /// or the countdown, which WaitForPauseMenuToClose starts again.
+    /// active mini-game and stops every coroutine on this behaviour. PauseGame already stopped the
+    /// play clock or the countdown, which WaitForPauseMenuToClose starts again.
     /// </summary>
     public IEnumerator WaitForAnimation(Animator animator)
     {
@@ -497,6 +497,8 @@ public class GameControllerLevelTwo : MonoBehaviour {
         Variables.startGame = false;
         Variables.pauseOn = true;
 
+        // Stops the play clock or the countdown at once.
+        StopAllCoroutines();
         StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 
         // Show banner on pause
@@ -585,8 +587,8 @@ public class GameControllerLevelTwo : MonoBehaviour {
             yield return null;
         } while (menus.pauseMenu.activeSelf || menus.penaltyPauseMenu.activeSelf);
 
-        // StartCoroutine is called again on resume because WaitForAnimation stopped the earlier
-        // timer coroutine when the game paused.
+        // StartCoroutine is called again on resume because PauseGame stopped the earlier timer
+        // coroutine.
         Variables.startGame = true;
         Variables.pauseOn = false;
 
@@ -1223,14 +1225,15 @@ public class GameControllerLevelTwo : MonoBehaviour {
     // go to menu where buying coins
     private void BuyCoins()
     {
-        // Pauses play and hides the active mini-game while the video-for-coins offer is shown. It
-        // ends with ResetCombo and DisableHint.
+        // Pauses play, stops the timer and hides the active mini-game while the video-for-coins
+        // offer is shown. It ends with ResetCombo and DisableHint.
         try
         {
             // ENABLE BuyCoins
             menuManager.ShowMenu(menus.videoForCoinsMenu);
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
 
             #region set games inactive
             // Make the selected game inactive

@@ -173,17 +173,18 @@ public class LevelPlayTests
         Assert.Equal("penaltyPauseMenu", s.Menu());
         Assert.False(Variables.startGame);
         Assert.Equal("5", (string)s.controller.scripts.penaltyPauseMenuScript.penaltyTimeText.text);
+        s.Key(KeyCode.Escape);
+        Assert.Equal("penaltyPauseMenu", s.Menu());
+        Assert.False(Variables.startGame);
 
-        s.Wait(2f);
-        string stopped = Clock(s);
-        s.Wait(2f);
-        Assert.Equal(stopped, Clock(s));
+        s.Wait(4f);
+        Assert.Equal("00:02", Clock(s));
         Assert.Equal("penaltyPauseMenu", s.Menu());
         s.Wait(1.5f);
         Assert.Equal("gamePlayMenu", s.Menu());
         Assert.True(Variables.startGame);
         s.Wait(1f);
-        Assert.Equal("00:04", Clock(s));
+        Assert.Equal("00:03", Clock(s));
     }
 
     // Job 5: a hint costs coins, marks the first enabled object for 1.5 s and locks the button;
@@ -223,7 +224,8 @@ public class LevelPlayTests
         Assert.False((bool)hints.btnHint.interactable);
     }
 
-    // Job 5: short of coins the hint opens the video menu; either answer resumes play, game and clock.
+    // Job 5: short of coins the hint opens the video menu and stops the clock; either answer, slow
+    // or quick, resumes play, the game and one clock.
     [Theory]
     [MemberData(nameof(Levels))]
     public void ShortOfCoinsTheHintOffersAVideoAndEitherAnswerResumesPlay(string controller, int countUpLevel, int timeAttackLevel, int game)
@@ -237,15 +239,14 @@ public class LevelPlayTests
             string[] answers = { "VideoForCoinsYes", "VideoForCoinsNo" };
             for (int i = 0; i < answers.Length; i++)
             {
+                string before = Clock(s);
                 s.Send("GameController", "Hint");
                 Assert.Equal("videoForCoinsMenu", s.Menu());
                 Assert.False(Variables.startGame);
                 Assert.False(shown.activeSelf);
                 Assert.True(s.Sounds.backgroundMenuMusic.isPlaying);
-                s.Wait(1.5f);
-                string stopped = Clock(s);
-                s.Wait(1f);
-                Assert.Equal(stopped, Clock(s));
+                s.Wait(i == 0 ? 2.5f : 0.2f);
+                Assert.Equal(before, Clock(s));
 
                 s.Send("GameController", answers[i]);
                 Assert.Equal("gamePlayMenu", s.Menu());
@@ -254,14 +255,15 @@ public class LevelPlayTests
                 Assert.True(s.Sounds.backgroundMusic.isPlaying);
                 Assert.False(s.Sounds.backgroundMenuMusic.isPlaying);
                 Assert.Equal(10, GeneralSettings.coins);
-                s.Wait(1.5f);
+                s.Wait(2.5f);
                 Assert.Equal($"00:{(timeAttack ? 26 - 2 * i : 4 + 2 * i):00}", Clock(s));
             }
         }
     }
 
-    // Job 6: Escape pauses (menu, banner, clock, menu music, game hidden after the animation) and
-    // Escape again resumes from where the clock stopped.
+    // Job 6: Escape in the intro does nothing; Escape pauses (menu, banner, clock, menu music, game
+    // hidden after the animation) and Escape again resumes from where the clock stopped, with one
+    // clock after a quick pause too.
     [Theory]
     [MemberData(nameof(Levels))]
     public void EscapePausesAndResumesTheGameAndItsClock(string controller, int countUpLevel, int timeAttackLevel, int game)
@@ -271,7 +273,10 @@ public class LevelPlayTests
             bool timeAttack = level == timeAttackLevel;
             var s = new LevelScene(controller, level, timeAttack ? 1 : game, 0);
             GameObject shown = ShownGame(s);
-            s.Wait(3.8f);
+            s.Wait(0.5f);
+            s.Key(KeyCode.Escape);
+            Assert.Equal("", s.Menu());
+            s.Wait(3.3f);
             Assert.Equal(timeAttack ? "00:28" : "00:02", Clock(s));
 
             s.Key(KeyCode.Escape);
@@ -285,9 +290,8 @@ public class LevelPlayTests
             Assert.False(shown.activeSelf);
             Assert.False(s.Sounds.backgroundMusic.isPlaying);
             Assert.True(s.Sounds.backgroundMenuMusic.isPlaying);
-            string stopped = Clock(s);
             s.Wait(2f);
-            Assert.Equal(stopped, Clock(s));
+            Assert.Equal(timeAttack ? "00:28" : "00:02", Clock(s));
 
             s.Key(KeyCode.Escape);
             Assert.Equal("gamePlayMenu", s.Menu());
@@ -297,7 +301,13 @@ public class LevelPlayTests
             Assert.False(s.Sounds.backgroundMenuMusic.isPlaying);
             s.Wait(1.5f);
             Assert.True(Variables.startGame);
-            Assert.Equal(timeAttack ? "00:26" : "00:04", Clock(s));
+            Assert.Equal(timeAttack ? "00:27" : "00:03", Clock(s));
+
+            s.Key(KeyCode.Escape);
+            s.Wait(0.2f);
+            s.Key(KeyCode.Escape);
+            s.Wait(2.5f);
+            Assert.Equal(timeAttack ? "00:25" : "00:05", Clock(s));
         }
     }
 }

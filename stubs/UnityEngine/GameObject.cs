@@ -140,14 +140,6 @@ namespace UnityEngine
             return c;
         }
 
-        /// <summary>Stops the coroutine started with this very enumerator; a fresh one stops nothing.</summary>
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in Engine.coroutines)
-                if (c.owner == this && c.routine == routine)
-                    c.done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (var c in Engine.coroutines)
