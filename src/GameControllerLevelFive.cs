@@ -232,7 +232,8 @@ public class GameControllerLevelFive : MonoBehaviour
 	#endregion
 	#region Timer
 	/// <summary>
-	/// Ticks once per second while the game runs. PauseGame and BuyCoins stop it at once. Example: playTime 125 gives 02:05. Minutes wrap back to 00 after 59:59.
+	/// Ticks once per second while the game runs. PauseGame and BuyCoins stop it at once.
+	/// Example: playTime 125 gives 02:05. Minutes wrap back to 00 after 59:59.
 	/// </summary>
 	IEnumerator Playtimer() {
 		while(Variables.startGame) {

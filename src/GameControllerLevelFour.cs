@@ -332,7 +332,8 @@ public class GameControllerLevelFour : MonoBehaviour
 	/// <summary>
 	/// Waits until the pause menu animation passes the end of its first loop (normalizedTime
 	/// reaches 1). Then it hides the scene and stops this object's coroutines; PauseGame already
-	/// stopped the timer. The timer is restarted only by WaitForPauseMenuToClose or the coin-video handlers.
+	/// stopped the timer. The timer is restarted only by WaitForPauseMenuToClose or the coin-video
+	/// handlers.
 	/// </summary>
 	public IEnumerator WaitForAnimation(Animator animator)
 	{
