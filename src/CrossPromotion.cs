@@ -160,7 +160,7 @@ public class CrossPromotion : MonoBehaviour
     IEnumerator ParseXmlElements()
     {
         // Za parsiranje xml-a
-        XElement xmlNov = XElement.Parse(aset.ToString());
+        XElement xmlNov = XElement.Parse(aset);
         IEnumerable<XElement> xmls = xmlNov.Elements();
 
         // Ovde se preuzimaju slike sa interneta

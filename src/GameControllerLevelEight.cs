@@ -1392,7 +1392,7 @@ public class GameControllerLevelEight : MonoBehaviour
 	/// </summary>
 	public string RaycastFunct2D (Vector3 v)
 	{		
-		Vector2 pos = (Vector2)Camera.main.ScreenToWorldPoint(v);
+		Vector2 pos = Camera.main.ScreenToWorldPoint(v);
 		
 		RaycastHit2D hitInfo = Physics2D.Raycast(pos, Vector2.zero);
 		

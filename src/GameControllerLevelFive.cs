@@ -1036,8 +1036,8 @@ public class GameControllerLevelFive : MonoBehaviour
 	/// </summary>
 	public string RaycastFunct2D(Vector3 v) 
 	{
-		Vector2 mousePositionVector2 = (Vector2)Camera.main.ScreenToWorldPoint(v);	
-		RaycastHit2D raycast = Physics2D.Raycast(new Vector2(mousePositionVector2.x,mousePositionVector2.y),Vector2.zero);
+		Vector2 mousePositionVector2 = Camera.main.ScreenToWorldPoint(v);	
+		RaycastHit2D raycast = Physics2D.Raycast(mousePositionVector2, Vector2.zero);
 		if(raycast.collider != null) {				
 			return raycast.transform.name;
 		} else return string.Empty;

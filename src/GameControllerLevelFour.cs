@@ -76,7 +76,7 @@ public class GameControllerLevelFour : MonoBehaviour
 		startGameTime = 1.25f;
 		pointsSum = numberOfHiddenObjects = 0;
 
-		items.item4text.text = items.item3text.text = items.item2text.text = items.item1text.text = string.Empty;;
+		items.item4text.text = items.item3text.text = items.item2text.text = items.item1text.text = string.Empty;
 
 		numberOfWrongAnswers = 0;
 		bingos.bingoStateHash = Animator.StringToHash("Base Layer.Bingo2Animation");

@@ -1190,7 +1190,7 @@ public class GameControllerLevelNine : MonoBehaviour
     /// </summary>
     public string RaycastFunct2D(Vector3 v)
     {
-        Vector2 pos = (Vector2)Camera.main.ScreenToWorldPoint(v);
+        Vector2 pos = Camera.main.ScreenToWorldPoint(v);
         // Vector2.zero as direction tests only the point itself.
         RaycastHit2D hit2D = Physics2D.Raycast(pos, Vector2.zero);
         if (hit2D.collider != null)

@@ -1124,7 +1124,7 @@ public class GameControllerLevelOne : MonoBehaviour
 	/// </summary>
 	public string RaycastFunct2D(Vector3 v)
 	{
-		Vector2 ray = (Vector2)Camera.main.ScreenToWorldPoint(v); 
+		Vector2 ray = Camera.main.ScreenToWorldPoint(v); 
 		RaycastHit2D hit2D = Physics2D.Raycast(ray, Vector2.zero);
 		if(hit2D.collider != null)
 		{

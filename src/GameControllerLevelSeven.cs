@@ -958,7 +958,7 @@ public class GameControllerLevelSeven : MonoBehaviour
     /// </summary>
     public string RaycastFunct2D(Vector3 v)
     {
-        Vector2 v2 = (Vector2)Camera.main.ScreenToWorldPoint(v);
+        Vector2 v2 = Camera.main.ScreenToWorldPoint(v);
         RaycastHit2D hitInfo = Physics2D.Raycast(v2, Vector2.zero);
         if (hitInfo.collider != null)
         {

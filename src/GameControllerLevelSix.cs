@@ -360,7 +360,7 @@ public class GameControllerLevelSix : MonoBehaviour
             case 1:
                 switch (GeneralSettings.world2GameNumberInLevel[1])
                 {
-                    case 1: if (games.gameTA.activeSelf) games.gameTA.SetActive(false); ; break;
+                    case 1: if (games.gameTA.activeSelf) games.gameTA.SetActive(false); break;
                 }
 
                 break;
@@ -611,7 +611,7 @@ public class GameControllerLevelSix : MonoBehaviour
                     GameObject.Find("Object_24").collider2D.enabled = true;
                     break;
                 case "Crystal Glass":
-                    GameObject.Find("Object_25").collider2D.enabled = true; ;
+                    GameObject.Find("Object_25").collider2D.enabled = true;
                     break;
                 case "Shovel":
                     GameObject.Find("Object_26").collider2D.enabled = true;
@@ -1104,7 +1104,7 @@ public class GameControllerLevelSix : MonoBehaviour
                 case 1:
                     switch (GeneralSettings.world2GameNumberInLevel[1])
                     {
-                        case 1: if (games.gameTA.activeSelf) games.gameTA.SetActive(false); ; break;
+                        case 1: if (games.gameTA.activeSelf) games.gameTA.SetActive(false); break;
                     }
 
                     break;
@@ -1164,7 +1164,7 @@ public class GameControllerLevelSix : MonoBehaviour
                 switch (GeneralSettings.world2GameNumberInLevel[1])
                 {
                     case 1:
-                        if (!games.gameTA.activeSelf) games.gameTA.SetActive(true); ;
+                        if (!games.gameTA.activeSelf) games.gameTA.SetActive(true);
                         break;
                 }
                 StartCoroutine(CountdownTimer());
@@ -1214,7 +1214,7 @@ public class GameControllerLevelSix : MonoBehaviour
                 switch (GeneralSettings.world2GameNumberInLevel[1])
                 {
                     case 1:
-                        if (!games.gameTA.activeSelf) games.gameTA.SetActive(true); ;
+                        if (!games.gameTA.activeSelf) games.gameTA.SetActive(true);
                         break;
                 }
                 StartCoroutine(CountdownTimer());

@@ -240,8 +240,8 @@ public class GameControllerLevelTen : MonoBehaviour {
 			yield return new WaitForSeconds (1);
 			playTime++;
 
-			seconds = (int)(playTime % 60);
-			minutes = (int)(playTime / 60) % 60;
+			seconds = playTime % 60;
+			minutes = (playTime / 60) % 60;
 
 			timeText.text = string.Format ("{0:00}:{1:00}", minutes, seconds);
 		}
@@ -264,8 +264,8 @@ public class GameControllerLevelTen : MonoBehaviour {
 
 				timeInt--;
 
-				seconds = (int)(timeInt % 60);
-				minutes = (int)(timeInt / 60) % 60;
+				seconds = timeInt % 60;
+				minutes = (timeInt / 60) % 60;
 
 				timeText.text = string.Format ("{0:00}:{1:00}", minutes, seconds);
 			} else {
@@ -865,9 +865,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 
 			if (GeneralSettings.coins >= GeneralSettings.coinsForHint) {
 
-				// coinsForHint is cast to int for the subtraction, and the comparison above uses
-				// the value without the cast.
-				GeneralSettings.coins -= (int)GeneralSettings.coinsForHint;
+				GeneralSettings.coins -= GeneralSettings.coinsForHint;
 				PlayerPrefs.SetInt ("coins", GeneralSettings.coins);
 				PlayerPrefs.Save ();
 
@@ -1178,7 +1176,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 	/// hit. A zero direction tests only that point.
 	/// </summary>
 	public string RaycastFunct2D(Vector3 v) {
-		Vector2 worldPoint  = (Vector2)Camera.main.ScreenToWorldPoint (v);
+		Vector2 worldPoint = Camera.main.ScreenToWorldPoint (v);
 		RaycastHit2D hit = Physics2D.Raycast (worldPoint, Vector2.zero);
 
 		if (hit.collider != null) {

@@ -1152,7 +1152,7 @@ public class GameControllerLevelThree : MonoBehaviour
         // Casts a zero-length 2D ray, which returns whichever collider contains the point. Only
         // objects with an enabled Collider2D can be hit, which is how found objects stop
         // responding.
-        Vector2 v2 = (Vector2)Camera.main.ScreenToWorldPoint(v);
+        Vector2 v2 = Camera.main.ScreenToWorldPoint(v);
         RaycastHit2D hit = Physics2D.Raycast(v2, Vector2.zero);
         if (hit.collider != null)
         {
