@@ -407,14 +407,11 @@ public class GameControllerLevelEight : MonoBehaviour
 		// This polls until layer 0 of the pause menu animator passes normalizedTime 1, which is
 		// the first pass through the current state. A looping state would still end the wait
 		// there.
-		AnimatorStateInfo state;
 		do
 		{
 			yield return null;
-			
-			state = animator.GetCurrentAnimatorStateInfo(0);
 		}
-		while (state.normalizedTime < 1.0f);
+		while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f);
 		
         switch (GeneralSettings.world2CurrentLevel)
 		{
@@ -1083,9 +1080,8 @@ public class GameControllerLevelEight : MonoBehaviour
 				// The first child under "HiddenObjects" with an enabled Collider2D gets the
 				// marker, so hints follow child order. Every child must have a Collider2D, or this
 				// line throws.
-				var child = hiddenObjects.transform.GetChild(i).collider2D;
 				// if child is not opened
-              if (child.enabled)
+				if (hiddenObjects.transform.GetChild(i).collider2D.enabled)
 				{
 					GameObject pooledObject = HintObjectPooler.instance.GetPooledObject();
 					

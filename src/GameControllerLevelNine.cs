@@ -118,9 +118,7 @@ public class GameControllerLevelNine : MonoBehaviour
         }
         else if (GeneralSettings.world2CurrentLevel == 7)
         {
-            int wL9Level7 = GeneralSettings.world2GameNumberInLevel[7];
-
-            switch (wL9Level7)
+            switch (GeneralSettings.world2GameNumberInLevel[7])
             {
                 case 1:
                     if(games.gameTA.activeSelf != true)
@@ -310,13 +308,10 @@ public class GameControllerLevelNine : MonoBehaviour
     /// </summary>
     public IEnumerator WaitForAnimation(Animator animator)
     {
-        AnimatorStateInfo animStateInfo;
-
         do
         {
             yield return null;
-            animStateInfo = animator.GetCurrentAnimatorStateInfo(0);
-        } while (animStateInfo.normalizedTime < 1.0f);
+        } while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f);
 
         if (GeneralSettings.world2CurrentLevel == 6)
         {
@@ -350,9 +345,7 @@ public class GameControllerLevelNine : MonoBehaviour
         }
         else if (GeneralSettings.world2CurrentLevel == 7)
         {
-            int wL9Level7 = GeneralSettings.world2GameNumberInLevel[7];
-
-            switch (wL9Level7)
+            switch (GeneralSettings.world2GameNumberInLevel[7])
             {
                 case 1:
                     if (games.gameTA.activeSelf == true)
@@ -432,9 +425,7 @@ public class GameControllerLevelNine : MonoBehaviour
         }
         else if (GeneralSettings.world2CurrentLevel == 7)
         {
-            int wL9Level7 = GeneralSettings.world2GameNumberInLevel[7];
-
-            switch (wL9Level7)
+            switch (GeneralSettings.world2GameNumberInLevel[7])
             {
                 case 1:
                     if(games.gameTA.activeSelf != true)
@@ -1045,8 +1036,7 @@ public class GameControllerLevelNine : MonoBehaviour
             }
             else if (GeneralSettings.world2CurrentLevel == 7)
             {
-                int lvl7game = GeneralSettings.world2GameNumberInLevel[7];
-                switch (lvl7game)
+                switch (GeneralSettings.world2GameNumberInLevel[7])
                 {
                     case 1:
                         if (games.gameTA.activeSelf == true)
@@ -1110,8 +1100,7 @@ public class GameControllerLevelNine : MonoBehaviour
         }
         else if (GeneralSettings.world2CurrentLevel == 7)
         {
-            int lvl7game = GeneralSettings.world2GameNumberInLevel[7];
-            switch (lvl7game)
+            switch (GeneralSettings.world2GameNumberInLevel[7])
             {
                 case 1:
                     if (games.gameTA.activeSelf != true)
@@ -1167,8 +1156,7 @@ public class GameControllerLevelNine : MonoBehaviour
         }
         else if (GeneralSettings.world2CurrentLevel == 7)
         {
-            int lvl7game = GeneralSettings.world2GameNumberInLevel[7];
-            switch (lvl7game)
+            switch (GeneralSettings.world2GameNumberInLevel[7])
             {
                 case 1:
                     if (games.gameTA.activeSelf != true)

@@ -856,8 +856,7 @@ public class GameControllerLevelSix : MonoBehaviour
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         Vector3 mousePos = ray.origin;
 
-        GameObject obj = null;
-        obj = WrongAnswerObjectPooler.instance.GetPooledObject();
+        GameObject obj = WrongAnswerObjectPooler.instance.GetPooledObject();
 
         // When the pool has no free marker the method returns here, so the sound, the combo reset
         // and the hint reset are skipped, but the wrong tap has already been counted.
@@ -988,8 +987,7 @@ public class GameControllerLevelSix : MonoBehaviour
                 // scene decides which object is hinted.
                 if (hiddenObjects.transform.GetChild(i).collider2D.enabled)
                 {
-                    GameObject obj = null;
-                    obj = HintObjectPooler.instance.GetPooledObject();
+                    GameObject obj = HintObjectPooler.instance.GetPooledObject();
 
                     if (obj == null)
                     {

@@ -119,8 +119,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 		games.gameTA.SetActive(false);
 
 		if (GeneralSettings.world2CurrentLevel == 8) {
-			int game = GeneralSettings.world2GameNumberInLevel [8];
-			switch (game) {
+			switch (GeneralSettings.world2GameNumberInLevel [8]) {
 			case 1:
 				if (!games.game1.activeSelf) {
 					games.game1.SetActive (true);
@@ -154,8 +153,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 
 			}
 		} else if (GeneralSettings.world2CurrentLevel == 9) {
-			int game = GeneralSettings.world2GameNumberInLevel [9];
-			switch (game) {
+			switch (GeneralSettings.world2GameNumberInLevel [9]) {
 			case 1:
 				if (!games.gameTA.activeSelf) {
 					games.gameTA.SetActive (true);
@@ -331,8 +329,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 		} while (animator.GetCurrentAnimatorStateInfo (0).normalizedTime < 1.0f);
 
 		if (GeneralSettings.world2CurrentLevel == 8) {
-			int game = GeneralSettings.world2GameNumberInLevel [8];
-			switch (game) {
+			switch (GeneralSettings.world2GameNumberInLevel [8]) {
 			case 1:
 				if (games.game1.activeSelf) {
 					games.game1.SetActive (false);
@@ -366,8 +363,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 
 			}
 		} else if (GeneralSettings.world2CurrentLevel == 9) {
-			int game = GeneralSettings.world2GameNumberInLevel [9];
-			switch (game) {
+			switch (GeneralSettings.world2GameNumberInLevel [9]) {
 			case 1:
 				if (games.gameTA.activeSelf) {
 					games.gameTA.SetActive (false);
@@ -411,8 +407,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 		StartCoroutine (WaitForPauseMenuToClose ());
 
 		if (GeneralSettings.world2CurrentLevel == 8) {
-			int game = GeneralSettings.world2GameNumberInLevel [8];
-			switch (game) {
+			switch (GeneralSettings.world2GameNumberInLevel [8]) {
 			case 1:
 				if (!games.game1.activeSelf) {
 					games.game1.SetActive (true);
@@ -446,8 +441,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 
 			}
 		} else if (GeneralSettings.world2CurrentLevel == 9) {
-			int game = GeneralSettings.world2GameNumberInLevel [9];
-			switch (game) {
+			switch (GeneralSettings.world2GameNumberInLevel [9]) {
 			case 1:
 				if (!games.gameTA.activeSelf) {
 					games.gameTA.SetActive (true);
@@ -977,8 +971,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 			StopAllCoroutines ();
 
 			if (GeneralSettings.world2CurrentLevel == 8) {
-				int game = GeneralSettings.world2GameNumberInLevel [8];
-				switch (game) {
+				switch (GeneralSettings.world2GameNumberInLevel [8]) {
 				case 1:
 					if (games.game1.activeSelf) {
 						games.game1.SetActive (false);
@@ -1012,8 +1005,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 
 				}
 			} else if (GeneralSettings.world2CurrentLevel == 9) {
-				int game = GeneralSettings.world2GameNumberInLevel [9];
-				switch (game) {
+				switch (GeneralSettings.world2GameNumberInLevel [9]) {
 				case 1:
 					if (games.gameTA.activeSelf) {
 						games.gameTA.SetActive (false);
@@ -1047,8 +1039,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 		Variables.pauseOn = false;
 
 		if (GeneralSettings.world2CurrentLevel == 8) {
-			int game = GeneralSettings.world2GameNumberInLevel [8];
-			switch (game) {
+			switch (GeneralSettings.world2GameNumberInLevel [8]) {
 			case 1:
 				if (!games.game1.activeSelf) {
 					games.game1.SetActive (true);
@@ -1084,8 +1075,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 
 			StartCoroutine (Playtimer ());
 		} else if (GeneralSettings.world2CurrentLevel == 9) {
-			int game = GeneralSettings.world2GameNumberInLevel [9];
-			switch (game) {
+			switch (GeneralSettings.world2GameNumberInLevel [9]) {
 			case 1:
 				if (!games.gameTA.activeSelf) {
 					games.gameTA.SetActive (true);
@@ -1112,8 +1102,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 		Variables.pauseOn = false;
 
 		if (GeneralSettings.world2CurrentLevel == 8) {
-			int game = GeneralSettings.world2GameNumberInLevel [8];
-			switch (game) {
+			switch (GeneralSettings.world2GameNumberInLevel [8]) {
 			case 1:
 				if (!games.game1.activeSelf) {
 					games.game1.SetActive (true);
@@ -1149,8 +1138,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 
 			StartCoroutine (Playtimer ());
 		} else if (GeneralSettings.world2CurrentLevel == 9) {
-			int game = GeneralSettings.world2GameNumberInLevel [9];
-			switch (game) {
+			switch (GeneralSettings.world2GameNumberInLevel [9]) {
 			case 1:
 				if (!games.gameTA.activeSelf) {
 					games.gameTA.SetActive (true);

@@ -318,14 +318,12 @@ public class GameControllerLevelThree : MonoBehaviour
     /// </summary>
     public IEnumerator WaitForAnimation(Animator animator)
     {
-        AnimatorStateInfo _info;
         do
         {
             //Skip frame and come back in the next Update.
             yield return null;
-            _info = animator.GetCurrentAnimatorStateInfo(0);
         }
-        while (_info.normalizedTime < 1f);
+        while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f);
         if (GeneralSettings.currentLevel == 3)
         {
             switch (GeneralSettings.gameNumberInLevel[3])

@@ -182,9 +182,7 @@ public class GameControllerLevelTwo : MonoBehaviour {
         }
         else if (GeneralSettings.currentLevel == (int)Constants.LEVELS.LEVEL_TWO)
         {
-            int gameNumber = GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO];
-
-            switch (gameNumber)
+            switch (GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO])
             {
                 case (int)Constants.LEVEL_TWO_GAMES.GAME_ONE:
                     if (!games.gameTA.activeSelf)
@@ -465,9 +463,7 @@ public class GameControllerLevelTwo : MonoBehaviour {
         }
         else if (GeneralSettings.currentLevel == (int)Constants.LEVELS.LEVEL_TWO)
         {
-            int gameNumber = GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO];
-
-            switch (gameNumber)
+            switch (GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO])
             {
                 case (int)Constants.LEVEL_TWO_GAMES.GAME_ONE:
                     if (games.gameTA.activeSelf)
@@ -554,9 +550,7 @@ public class GameControllerLevelTwo : MonoBehaviour {
         }
         else if (GeneralSettings.currentLevel == (int)Constants.LEVELS.LEVEL_TWO)
         {
-            int gameNumber = GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO];
-
-            switch (gameNumber)
+            switch (GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO])
             {
                 case (int)Constants.LEVEL_TWO_GAMES.GAME_ONE:
                     if (!games.gameTA.activeSelf)
@@ -1133,15 +1127,14 @@ public class GameControllerLevelTwo : MonoBehaviour {
         GameObject hiddenObjects = GameObject.Find("HiddenObjects");
         if (hiddenObjects != null)
         {
-            Transform h = hiddenObjects.transform;
-            int childCount = h.childCount;
+            int childCount = hiddenObjects.transform.childCount;
 
             // The arrow goes to the first child of HiddenObjects whose collider is enabled, which
             // is the object currently being looked for. Children without a Collider2D would throw
             // here.
             for (int i = 0; i < childCount; i++)
             {
-                if (h.transform.GetChild(i).collider2D.enabled == true)
+                if (hiddenObjects.transform.GetChild(i).collider2D.enabled == true)
                 {
                     //get the next arrow
                     GameObject hint = HintObjectPooler.instance.GetPooledObject();
@@ -1153,10 +1146,10 @@ public class GameControllerLevelTwo : MonoBehaviour {
                     hints.hintOn = true;
 
                     //position the arrow
-                    hint.transform.position = new Vector3(h.transform.GetChild(i).transform.position.x, h.transform.GetChild(i).transform.position.y, 20f);
+                    hint.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x, hiddenObjects.transform.GetChild(i).transform.position.y, 20f);
 
                     // and the rotation
-                    hint.transform.rotation = h.transform.GetChild(i).transform.rotation;
+                    hint.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
 
                     //set it to active
                     hint.SetActive(true);
@@ -1275,9 +1268,7 @@ public class GameControllerLevelTwo : MonoBehaviour {
             }
             else if (GeneralSettings.currentLevel == (int)Constants.LEVELS.LEVEL_TWO)
             {
-                int gameNumber = GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO];
-
-                switch (gameNumber)
+                switch (GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO])
                 {
                     case (int)Constants.LEVEL_TWO_GAMES.GAME_ONE:
                         if (games.gameTA.activeSelf)
@@ -1357,9 +1348,7 @@ public class GameControllerLevelTwo : MonoBehaviour {
         }
         else if (GeneralSettings.currentLevel == (int)Constants.LEVELS.LEVEL_TWO)
         {
-            int gameNumber = GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO];
-
-            switch (gameNumber)
+            switch (GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO])
             {
                 case (int)Constants.LEVEL_TWO_GAMES.GAME_ONE:
                     if (!games.gameTA.activeSelf)
@@ -1433,9 +1422,7 @@ public class GameControllerLevelTwo : MonoBehaviour {
         }
         else if (GeneralSettings.currentLevel == (int)Constants.LEVELS.LEVEL_TWO)
         {
-            int gameNumber = GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO];
-
-            switch (gameNumber)
+            switch (GeneralSettings.gameNumberInLevel[(int)Constants.LEVELS.LEVEL_TWO])
             {
                 case (int)Constants.LEVEL_TWO_GAMES.GAME_ONE:
                     if (!games.gameTA.activeSelf)
