@@ -18,8 +18,8 @@ public class CrossPromotion : MonoBehaviour
     public Animator logoAnimator;
 
     private string url;
-    private string aset;
-    private TextAsset aset2;
+    private string xmlText;
+    private TextAsset xmlAsset;
     private bool internetOn;
     private bool isPictureDownloaded;
     private string packageName;
@@ -113,15 +113,15 @@ public class CrossPromotion : MonoBehaviour
             if (www.error == null)
             {
                 print("www.error == null");
-                aset = www.text;
+                xmlText = www.text;
             }
             else
             {
                 print("www.error != null; " + www.error);
                 // A failed list download falls back to the copy bundled in Resources, so parsing
                 // always has text.
-                aset2 = (TextAsset)Resources.Load("XML/CrossPromotion/cross_promotion_hidden_objects");
-                aset = aset2.text;
+                xmlAsset = (TextAsset)Resources.Load("XML/CrossPromotion/cross_promotion_hidden_objects");
+                xmlText = xmlAsset.text;
             }
 
             StartCoroutine(ParseXmlElements());
@@ -160,7 +160,7 @@ public class CrossPromotion : MonoBehaviour
     IEnumerator ParseXmlElements()
     {
         // Za parsiranje xml-a
-        XElement xmlNov = XElement.Parse(aset);
+        XElement xmlNov = XElement.Parse(xmlText);
         IEnumerable<XElement> xmls = xmlNov.Elements();
 
         // Ovde se preuzimaju slike sa interneta

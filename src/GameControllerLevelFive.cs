@@ -785,7 +785,7 @@ public class GameControllerLevelFive : MonoBehaviour
 	void HintTheObject() {
 		GameObject hiddenObjects = GameObject.Find ("HiddenObjects");
 		if(hiddenObjects != null) {
-			for (int i = 0, arraySize = hiddenObjects.transform.childCount; i < arraySize ; i++)
+			for (int i = 0, childCount = hiddenObjects.transform.childCount; i < childCount ; i++)
 			{
 				if(hiddenObjects.transform.GetChild(i).collider2D.enabled == true) {
 				
@@ -1036,8 +1036,8 @@ public class GameControllerLevelFive : MonoBehaviour
 	/// </summary>
 	public string RaycastFunct2D(Vector3 v) 
 	{
-		Vector2 mousePositionVector2 = Camera.main.ScreenToWorldPoint(v);	
-		RaycastHit2D raycast = Physics2D.Raycast(mousePositionVector2, Vector2.zero);
+		Vector2 worldPoint = Camera.main.ScreenToWorldPoint(v);	
+		RaycastHit2D raycast = Physics2D.Raycast(worldPoint, Vector2.zero);
 		if(raycast.collider != null) {				
 			return raycast.transform.name;
 		} else return string.Empty;

@@ -912,17 +912,17 @@ public class GameControllerLevelOne : MonoBehaviour
 			{
 				if(hiddenObjects.transform.GetChild(i).collider2D.enabled)
 				{
-					GameObject hintPrefab = HintObjectPooler.instance.GetPooledObject();
+					GameObject hint = HintObjectPooler.instance.GetPooledObject();
 
-					if (hintPrefab == null)
+					if (hint == null)
 						return;
 
 					hints.hintOn = true;
 
-                    hintPrefab.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x, hiddenObjects.transform.GetChild(i).transform.position.y, 20);
-					hintPrefab.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
-					hintPrefab.SetActive(true);
-					if(hintPrefab.activeInHierarchy)
+                    hint.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x, hiddenObjects.transform.GetChild(i).transform.position.y, 20);
+					hint.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
+					hint.SetActive(true);
+					if(hint.activeInHierarchy)
 						DisableBtnHint();
 					break;
 				}
@@ -1124,8 +1124,8 @@ public class GameControllerLevelOne : MonoBehaviour
 	/// </summary>
 	public string RaycastFunct2D(Vector3 v)
 	{
-		Vector2 ray = Camera.main.ScreenToWorldPoint(v); 
-		RaycastHit2D hit2D = Physics2D.Raycast(ray, Vector2.zero);
+		Vector2 worldPoint = Camera.main.ScreenToWorldPoint(v); 
+		RaycastHit2D hit2D = Physics2D.Raycast(worldPoint, Vector2.zero);
 		if(hit2D.collider != null)
 		{
 			return hit2D.transform.name;

@@ -342,10 +342,10 @@ public class GameControllerLevelSeven : MonoBehaviour
             {
                 hints.hintOn = !hints.hintOn;
 
-                var i = GameObject.FindGameObjectsWithTag("Hint");
-                for (int k = 0; k < i.Length; k++)
+                var hintsArray = GameObject.FindGameObjectsWithTag("Hint");
+                for (int i = 0; i < hintsArray.Length; i++)
                 {
-                    i[k].SetActive(false);
+                    hintsArray[i].SetActive(false);
                 }
 
                 //Reset Hint Inactivity//        
@@ -772,14 +772,14 @@ public class GameControllerLevelSeven : MonoBehaviour
         // The marker is placed where the tap landed. The ray origin gives world x and y, and z is
         // fixed at 20.
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        Vector3 v3 = ray.origin;
+        Vector3 pos = ray.origin;
 
         //Wrong Answers Pooling//
         GameObject wrongObject = WrongAnswerObjectPooler.instance.GetPooledObject();
         // When the pool has no free object, the tap is still counted, but there is no marker, no
         // sound, and the combo and hint are not reset.
         if (wrongObject == null) { return; }
-        wrongObject.transform.position = new Vector3(v3.x, v3.y, 20.0f);
+        wrongObject.transform.position = new Vector3(pos.x, pos.y, 20.0f);
         wrongObject.transform.rotation = transform.rotation;
         wrongObject.SetActive(true);
 
@@ -958,8 +958,8 @@ public class GameControllerLevelSeven : MonoBehaviour
     /// </summary>
     public string RaycastFunct2D(Vector3 v)
     {
-        Vector2 v2 = Camera.main.ScreenToWorldPoint(v);
-        RaycastHit2D hitInfo = Physics2D.Raycast(v2, Vector2.zero);
+        Vector2 worldPoint = Camera.main.ScreenToWorldPoint(v);
+        RaycastHit2D hitInfo = Physics2D.Raycast(worldPoint, Vector2.zero);
         if (hitInfo.collider != null)
         {
             return hitInfo.transform.name;

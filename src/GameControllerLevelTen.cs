@@ -304,9 +304,9 @@ public class GameControllerLevelTen : MonoBehaviour {
 			if (hints.hintDisableTime <= 0) {
 				hints.hintOn = !hints.hintOn;
 
-				GameObject[] hints_array = GameObject.FindGameObjectsWithTag ("Hint");
-				for (int i = 0; i < hints_array.Length; i++) {
-					hints_array [i].SetActive (false);
+				GameObject[] hintsArray = GameObject.FindGameObjectsWithTag ("Hint");
+				for (int i = 0; i < hintsArray.Length; i++) {
+					hintsArray [i].SetActive (false);
 				}
 
 				hints.hintInactivityTime = 10;

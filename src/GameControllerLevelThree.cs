@@ -916,13 +916,13 @@ public class GameControllerLevelThree : MonoBehaviour
     /// </summary>
     void HintTheObject()
     {
-        GameObject gameObjectHiddenObjectArray = GameObject.Find("HiddenObjects");
-        if (gameObjectHiddenObjectArray != null)
+        GameObject hiddenObjects = GameObject.Find("HiddenObjects");
+        if (hiddenObjects != null)
         {
-            int childCount = gameObjectHiddenObjectArray.transform.childCount;
+            int childCount = hiddenObjects.transform.childCount;
             for (int i = 0; i < childCount; i++)
             {
-                if (gameObjectHiddenObjectArray.transform.GetChild(i).GetComponent<Collider2D>().enabled) //chodzi O TO czy child juz nie jest znaleziony to daj hint
+                if (hiddenObjects.transform.GetChild(i).GetComponent<Collider2D>().enabled) //chodzi O TO czy child juz nie jest znaleziony to daj hint
                 {
                     GameObject hintObject = HintObjectPooler.instance.GetPooledObject();
                     if (hintObject == null)
@@ -930,8 +930,8 @@ public class GameControllerLevelThree : MonoBehaviour
                     // hintOn is set only once a pooled marker is available. If the pool is empty,
                     // coins have been spent but no hint appears.
                     hints.hintOn = true;
-                    hintObject.transform.position = new Vector3(gameObjectHiddenObjectArray.transform.GetChild(i).transform.position.x, gameObjectHiddenObjectArray.transform.GetChild(i).transform.position.y, 20f);
-                    hintObject.transform.rotation = gameObjectHiddenObjectArray.transform.GetChild(i).transform.rotation;
+                    hintObject.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x, hiddenObjects.transform.GetChild(i).transform.position.y, 20f);
+                    hintObject.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
                     hintObject.SetActive(true);
                     if (hintObject.activeInHierarchy)
                     { DisableBtnHint(); }
@@ -940,7 +940,7 @@ public class GameControllerLevelThree : MonoBehaviour
             }
         }
         else
-        { Debug.LogWarning("hiddenObjects is null: " + gameObjectHiddenObjectArray); }
+        { Debug.LogWarning("hiddenObjects is null: " + hiddenObjects); }
     }
     /// <summary>
     /// Turns the hint off right away and returns both hint timers to their starting values of 1.5
@@ -1150,8 +1150,8 @@ public class GameControllerLevelThree : MonoBehaviour
         // Casts a zero-length 2D ray, which returns whichever collider contains the point. Only
         // objects with an enabled Collider2D can be hit, which is how found objects stop
         // responding.
-        Vector2 v2 = Camera.main.ScreenToWorldPoint(v);
-        RaycastHit2D hit = Physics2D.Raycast(v2, Vector2.zero);
+        Vector2 worldPoint = Camera.main.ScreenToWorldPoint(v);
+        RaycastHit2D hit = Physics2D.Raycast(worldPoint, Vector2.zero);
         if (hit.collider != null)
         {
             return hit.transform.name;

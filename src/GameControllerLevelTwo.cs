@@ -394,10 +394,10 @@ public class GameControllerLevelTwo : MonoBehaviour {
             if (hints.hintDisableTime <= 0f)
             {
                 hints.hintOn = !hints.hintOn;
-                GameObject[] h = GameObject.FindGameObjectsWithTag("Hint");
-                for (int i = 0; i < h.Length; i++)
+                GameObject[] hintsArray = GameObject.FindGameObjectsWithTag("Hint");
+                for (int i = 0; i < hintsArray.Length; i++)
                 {
-                    h[i].SetActive(false);
+                    hintsArray[i].SetActive(false);
                 }
 
                 // reset
@@ -999,8 +999,8 @@ public class GameControllerLevelTwo : MonoBehaviour {
 
 
         //run wrong mark
-        Ray r = Camera.main.ScreenPointToRay(Input.mousePosition);
-        Vector3 p = r.origin;
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        Vector3 pos = ray.origin;
 
         //get the next wrong mark
         GameObject wrong = WrongAnswerObjectPooler.instance.GetPooledObject();
@@ -1009,7 +1009,7 @@ public class GameControllerLevelTwo : MonoBehaviour {
         if (wrong == null) return;
 
         //position the wrong mark
-        wrong.transform.position = new Vector3(p.x, p.y, 20f);
+        wrong.transform.position = new Vector3(pos.x, pos.y, 20f);
         // and the rotation
         wrong.transform.rotation = transform.rotation;
 
