@@ -241,7 +241,7 @@ public class GameControllerLevelEight : MonoBehaviour
 		}
 	}
 	
-	#region FixedUpdate
+	#region Update
 	// Update is called once per frame	
 	void Update()
 	{
@@ -271,7 +271,7 @@ public class GameControllerLevelEight : MonoBehaviour
 		}
 		PauseGameOnBackspace();
 	}
-	#endregion FixedUpdate
+	#endregion Update
 
 	#region On_/_Off_game
 	

@@ -270,7 +270,7 @@ public class GameControllerLevelFive : MonoBehaviour
 		}
 	}
 	#endregion
-	#region HintBtnInactivity & DisaableHintAfterSeconds
+	#region HintBtnInactivity & DisableHintAfterSeconds
 	/// <summary>
 	/// While a hint is affordable and not showing, a 10-second idle timer runs. When it drops below
 	/// zero, the hint button nudge plays and the timer restarts at 10. A showing hint, or too few

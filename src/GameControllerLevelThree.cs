@@ -48,7 +48,6 @@ public class GameControllerLevelThree : MonoBehaviour
     #endregion Level3 Variables
 
     #region Level3 Methods
-    // area  of Level3 Methods START
     public int TimeInt
     {
         get { return timeInt; }
@@ -255,7 +254,7 @@ public class GameControllerLevelThree : MonoBehaviour
     }
     #endregion START DOWN TIMER
 
-    #region HINT ACTIVITY & ASD
+    #region HINT ACTIVITY
 
     #region START INACTIVITY
     /// <summary>
@@ -308,7 +307,7 @@ public class GameControllerLevelThree : MonoBehaviour
     }
     #endregion STOP ACTIVITY
 
-    #endregion HINT ACTIVITY & ASD
+    #endregion HINT ACTIVITY
 
     #region ANIMATION FOR WIN & LOSE
     /// <summary>
@@ -1158,6 +1157,5 @@ public class GameControllerLevelThree : MonoBehaviour
         }
         return string.Empty;
     }
-    // Level3 Methods END
     #endregion Level3 Methods
 }
