@@ -150,7 +150,7 @@ public class GameControllerLevelFive : MonoBehaviour
 					}
 					break; 
 		    }	
-		}else;
+		}
 		
 		
 		// Invoke looks the method up by its string name, so renaming StartGame would stop the game
@@ -436,7 +436,7 @@ public class GameControllerLevelFive : MonoBehaviour
 					}
 					break; 
 		    }	
-		}else ;
+		}
 		
 		SoundManager.Instance.BackgroundMenuMusicStop();			
 		SoundManager.Instance.BackgroundMusicPlay();
@@ -895,7 +895,7 @@ public class GameControllerLevelFive : MonoBehaviour
 						}
 						break; 
 					}
-				} else;
+				}
 			
 			ResetCombo();		
 			DisableHint ();
@@ -961,7 +961,7 @@ public class GameControllerLevelFive : MonoBehaviour
 					break; 
 		    }	
 			StartCoroutine (CountdownTimer());
-		}else ;
+		}
 		
 		SoundManager.Instance.BackgroundMenuMusicStop();			
 		SoundManager.Instance.BackgroundMusicPlay();
@@ -1020,7 +1020,7 @@ public class GameControllerLevelFive : MonoBehaviour
 					break; 
 		    }	
 			StartCoroutine (CountdownTimer());
-		}else ;
+		}
 		
 		SoundManager.Instance.BackgroundMenuMusicStop();			
 		SoundManager.Instance.BackgroundMusicPlay();
